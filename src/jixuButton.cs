@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class jixuButton : MonoBehaviour
+{
+    public Button jixuBT;
+
+    public GameObject zantingMenu;
+
+    void Start()
+    {
+        jixuBT.GetComponent<Button>().onClick.AddListener(Click);
+    }
+
+    public void Click()
+    {
+        // Resumes time, which pausing presumably set to 0, before hiding the pause menu.
+        Time.timeScale = 1;
+
+        zantingMenu.SetActive(false);
+    }
+
+}
