@@ -102,12 +102,6 @@ public class GameManager : MonoBehaviour
         spawnPoint = GameObject.Find("SpawnPoint").transform;
         mainCamera = Camera.main;
 
-        //初始化飞刀
-        SpawnPin();
-
-
-        // Defaults are written after SpawnPin has already read "feidaojilu", so that first spawn
-        // sees 0 and matches no branch.
         if (!PlayerPrefs.HasKey("jizhongapple"))
         {
             PlayerPrefs.SetInt("jizhongapple", 0);
@@ -128,6 +122,8 @@ public class GameManager : MonoBehaviour
             PlayerPrefs.SetInt("DENGJI", 1);
         }
 
+        //初始化飞刀
+        SpawnPin();
     }
 
     private void Update()

@@ -63,8 +63,6 @@ public class wujinGameManger : MonoBehaviour
         startPoint = GameObject.Find("StartPoint").transform;
         spawnPoint = GameObject.Find("SpawnPoint").transform;
         mainCamera = Camera.main;
-        //实例化出飞出去的刀
-        SpawnPin();
         chongxinbutton.GetComponent<Button>().onClick.AddListener(Chongxin);
         huichengButton.GetComponent<Button>().onClick.AddListener(HuiCheng);
         // Only the second line reads the stored value; this call returns a value that is thrown
@@ -102,6 +100,8 @@ public class wujinGameManger : MonoBehaviour
         {
             PlayerPrefs.SetInt("PingGuoShu", 0);
         }
+        //实例化出飞出去的刀
+        SpawnPin();
     }
     /// <summary>
     /// Index into WuJinLevelUp.feidaoEnemy; 16 means "not yet set" and is replaced on the first
