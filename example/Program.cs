@@ -14,13 +14,13 @@ using UnityEngine.UI;
 Scenes.Register();
 SceneManager.LoadScene(0);
 Engine.Frame();
-float before = WheelAngle();
+var before = Wheel();
 Show(before);
 string line;
 while ((line = Console.ReadLine()) != null)
 {
     var words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
-    before = WheelAngle();
+    before = Wheel();
     switch (words.FirstOrDefault())
     {
         case "tap":
@@ -42,7 +42,7 @@ while ((line = Console.ReadLine()) != null)
         case "wait" when words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds):
             for (int i = Math.Max(1, (int)Math.Round(seconds * 60)); i > 0; i--)
             {
-                before = WheelAngle();
+                before = Wheel();
                 Engine.Frame();
             }
             break;
@@ -53,14 +53,15 @@ while ((line = Console.ReadLine()) != null)
     Show(before);
 }
 
-static float WheelAngle()
+/// <summary>The wheel of this scene and its angle, to tell its turn over the next frame.</summary>
+static (GameObject wheel, float angle) Wheel()
 {
     var circle = GameObject.Find("Circle");
-    return circle ? circle.transform.eulerAngles.z : 0;
+    return (circle, circle ? circle.transform.eulerAngles.z : 0);
 }
 
 /// <summary>Prints the scene, its Texts, buttons and sounds, and the wheel with what is stuck on it.</summary>
-static void Show(float wheelBefore)
+static void Show((GameObject wheel, float angle) before)
 {
     Console.WriteLine($"-- scene {SceneManager.GetActiveScene().buildIndex}");
     var canvas = GameObject.Find("Canvas");
@@ -89,7 +90,7 @@ static void Show(float wheelBefore)
         return;
     }
     float angle = circle.transform.eulerAngles.z;
-    float turn = ((angle - wheelBefore) % 360 + 540) % 360 - 180;
+    float turn = before.wheel == circle ? ((angle - before.angle) % 360 + 540) % 360 - 180 : 0;
     Console.WriteLine($"wheel at {angle:0}°, turning {turn * 60:0}°/s");
     var items = circle.GetComponentsInChildren<CircleCollider2D>()
         .Select(c => (angle: Scenes.AngleFromLanding(c.transform),

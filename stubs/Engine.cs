@@ -141,6 +141,7 @@ namespace UnityEngine
             {
                 Remove(child.gameObject);
             }
+            obj.transform.parent?.children.Remove(obj.transform);
             obj.destroyed = obj.transform.destroyed = true;
             obj.components.ForEach(c => c.destroyed = true);
             objects.Remove(obj);

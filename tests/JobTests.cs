@@ -97,7 +97,7 @@ public class JobTests : Play
 
         ThrowOnto(apple);
 
-        Assert.False((bool)apple);
+        Assert.DoesNotContain(apple, OnWheel("apple"));
         Assert.Equal("1", Text("jinbishu"));
         Assert.Equal(1, PlayerPrefs.GetInt("jizhongapple"));
         Assert.Equal(1, mode == "Classic" ? Find("GameManager").GetComponent<GameManager>().huodepingguoshu : PlayerPrefs.GetInt("PingGuoShu"));
