@@ -67,12 +67,9 @@ public abstract class Play
         var pin = Find("Knife1(Clone)").GetComponent<Pin>();
         float rise = Circle.position.y - pin.distance - Find("StartPoint").transform.position.y;
         int flight = (int)Math.Ceiling(rise / (pin.speed / 60));
-        float last = Circle.eulerAngles.z;
         for (int i = 0; i < 600; i++)
         {
-            Engine.Frame();
-            float turn = Degrees(Circle.eulerAngles.z - last);
-            last = Circle.eulerAngles.z;
+            float turn = FrameTurn();
             if (ok(item => Degrees(Scenes.AngleFromLanding(item) + flight * turn)))
             {
                 Engine.Tap();
@@ -103,6 +100,14 @@ public abstract class Play
 
     /// <summary>The knife tip icons that still show.</summary>
     protected static int Tips() => LevelUp.feidaoEnemy.Count(tip => tip && tip.activeSelf);
+
+    /// <summary>Runs one frame and gives the wheel's turn over it, in degrees.</summary>
+    protected static float FrameTurn()
+    {
+        float before = Circle.eulerAngles.z;
+        Engine.Frame();
+        return Degrees(Circle.eulerAngles.z - before);
+    }
 
     static float Degrees(float angle) => (angle % 360 + 540) % 360 - 180;
 }

@@ -45,12 +45,9 @@ public class RuleTests : Play
     static bool Swings()
     {
         bool back = false, forth = false;
-        float last = Circle.eulerAngles.z;
         for (int i = 0; i < 300; i++)
         {
-            UnityEngine.Engine.Frame();
-            float turn = (Circle.eulerAngles.z - last + 540) % 360 - 180;
-            last = Circle.eulerAngles.z;
+            float turn = FrameTurn();
             back |= turn < 0;
             forth |= turn > 0;
         }
