@@ -374,8 +374,7 @@ public class GameManager : MonoBehaviour
         //弹出失败界面并且停止游戏
         shibaijiesuan.SetActive(true);
         shibaihuodeshuText = GameObject.Find("losepingguoshu").GetComponent<Text>();
-        // Shows huodepingguoshu, not shibaihuodeshu.
-        shibaihuodeshuText.text = huodepingguoshu.ToString();
+        shibaihuodeshuText.text = shibaihuodeshu.ToString();
     }
     /// <summary>
     /// 重新挑战

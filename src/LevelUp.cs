@@ -68,9 +68,8 @@ public class LevelUp : MonoBehaviour
 
 
 
-        // With no saved key GetInt returns 0, which matches no tier. Then no knives or obstacles
-        // spawn and XuYaoShu keeps its old static value. The key is only written further down.
-        Level = PlayerPrefs.GetInt("DENGJI");//获取物体》PlayerPrefs.GetInt键
+        // With no saved key the level is 1; the key is only written further down.
+        Level = PlayerPrefs.GetInt("DENGJI", 1);//获取物体》PlayerPrefs.GetInt键
         LevelText = GameObject.Find("LV").GetComponent<Text>();
         LevelText.text = Level.ToString();
 

@@ -60,7 +60,7 @@ public class WuJinLevelUp : MonoBehaviour
             gameObject.transform.parent = GameObject.Find("Circle").transform;
         }
         //根据记忆恢复关卡数
-        Level = PlayerPrefs.GetInt("WuJinDENGJI");
+        Level = PlayerPrefs.GetInt("WuJinDENGJI", 1);
         //获取右上角关卡数的ui
         LevelText = GameObject.Find("LV").GetComponent<Text>();
         //赋值
@@ -82,9 +82,8 @@ public class WuJinLevelUp : MonoBehaviour
                 ItemObject1.transform.parent = GameObject.Find("Circle").transform;
                 ItemObject2.transform.parent = GameObject.Find("Circle").transform;
                 zhuangtai = Random.Range(1, 3);
-                // Fills 10 tip slots (6..15) while only 8 knives are needed, so two tips stay
-                // visible after the last throw.
-                for (int i = (16 - 10); i < 16; i++)
+                // Fills 8 tip slots (8..15), one for each knife needed.
+                for (int i = (16 - 8); i < 16; i++)
                 {
 
                     feidaoEnemy[i] = Instantiate(FeidaoTips[i]) as GameObject;
@@ -133,8 +132,8 @@ public class WuJinLevelUp : MonoBehaviour
                 ItemObject1.transform.parent = GameObject.Find("Circle").transform;
                 ItemObject2.transform.parent = GameObject.Find("Circle").transform;
                 zhuangtai = Random.Range(1, 3);
-                // Fills 12 tips against 10 needed knives.
-                for (int i = (16 - 12); i < 16; i++)
+                // Fills 10 tips for 10 needed knives.
+                for (int i = (16 - 10); i < 16; i++)
                 {
 
                     feidaoEnemy[i] = Instantiate(FeidaoTips[i]) as GameObject;
@@ -177,8 +176,8 @@ public class WuJinLevelUp : MonoBehaviour
                 ItemObject2.transform.parent = GameObject.Find("Circle").transform;
                 ItemObject3.transform.parent = GameObject.Find("Circle").transform;
                 zhuangtai = Random.Range(1, 3);
-                // Fills 14 tips against 12 needed knives.
-                for (int i = (16 - 14); i < 16; i++)
+                // Fills 12 tips for 12 needed knives.
+                for (int i = (16 - 12); i < 16; i++)
                 {
 
                     feidaoEnemy[i] = Instantiate(FeidaoTips[i]) as GameObject;
