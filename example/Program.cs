@@ -90,7 +90,7 @@ static void Show((GameObject wheel, float angle) before)
         return;
     }
     float angle = circle.transform.eulerAngles.z;
-    float turn = before.wheel == circle ? ((angle - before.angle) % 360 + 540) % 360 - 180 : 0;
+    float turn = before.wheel == circle ? Scenes.Degrees(angle - before.angle) : 0;
     Console.WriteLine($"wheel at {angle:0}°, turning {turn * 60:0}°/s");
     var items = circle.GetComponentsInChildren<CircleCollider2D>()
         .Select(c => (angle: Scenes.AngleFromLanding(c.transform),

@@ -30,6 +30,9 @@ public static class Scenes
         return (float)(Math.Atan2(p.x, -p.y) * 180 / Math.PI);
     }
 
+    /// <summary>An angle in degrees brought to -180 up to 180, e.g. a turn across 0.</summary>
+    public static float Degrees(float angle) => (angle % 360 + 540) % 360 - 180;
+
     static void Menu()
     {
         var canvas = Make("Canvas", null);

@@ -70,7 +70,7 @@ public abstract class Play
         for (int i = 0; i < 600; i++)
         {
             float turn = FrameTurn();
-            if (ok(item => Degrees(Scenes.AngleFromLanding(item) + flight * turn)))
+            if (ok(item => Scenes.Degrees(Scenes.AngleFromLanding(item) + flight * turn)))
             {
                 Engine.Tap();
                 Wait(0.3f);
@@ -106,8 +106,6 @@ public abstract class Play
     {
         float before = Circle.eulerAngles.z;
         Engine.Frame();
-        return Degrees(Circle.eulerAngles.z - before);
+        return Scenes.Degrees(Circle.eulerAngles.z - before);
     }
-
-    static float Degrees(float angle) => (angle % 360 + 540) % 360 - 180;
 }
