@@ -17,8 +17,8 @@ namespace Assets.Scripts
 
         void Start()
         {
-            SureButton.GetComponent<Button>().onClick.AddListener(Sure);
-            CancelButton.GetComponent<Button>().onClick.AddListener(Cancel);
+            SureButton.onClick.AddListener(Sure);
+            CancelButton.onClick.AddListener(Cancel);
         }
 
         void Sure()

@@ -84,11 +84,11 @@ public class GameManager : MonoBehaviour
 
         for (int i = 0; i < 2; i++)
         {
-            huicheng[i].GetComponent<Button>().onClick.AddListener(HuiCheng);
+            huicheng[i].onClick.AddListener(HuiCheng);
         }
 
-        chenggongxiayiguan.GetComponent<Button>().onClick.AddListener(OnWinWin);
-        chongxinbutton.GetComponent<Button>().onClick.AddListener(Chongxin);
+        chenggongxiayiguan.onClick.AddListener(OnWinWin);
+        chongxinbutton.onClick.AddListener(Chongxin);
 
 
         // Return value discarded; the next line does the real read.
@@ -329,7 +329,7 @@ public class GameManager : MonoBehaviour
             {
                 // The first callback clears isGameOver so throwing can resume; the second stops
                 // the target and plays the failure animation.
-                AdManager.Instance.ShowAd((string)null, () => { isGameOver = false;}, () =>
+                AdManager.Instance.ShowAd(null, () => { isGameOver = false;}, () =>
                 {
                     GameObject.Find("Circle").GetComponent<RotateSelf>().enabled = false;
                     StartCoroutine(GameOverAnimation());

@@ -25,7 +25,7 @@ public class JinRuJingDian : MonoBehaviour
         {
             PlayerPrefs.SetInt("DENGJI", 1);
         }
-        jingdianButton.GetComponent<Button>().onClick.AddListener(Click);
+        jingdianButton.onClick.AddListener(Click);
     }
 
 }

@@ -24,7 +24,7 @@ public class JinRuWuJin : MonoBehaviour
 
     void Start()
     {
-        wujinButton.GetComponent<Button>().onClick.AddListener(Click);
+        wujinButton.onClick.AddListener(Click);
     }
 
 }

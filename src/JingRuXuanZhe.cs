@@ -23,7 +23,7 @@ public class JingRuXuanZhe : MonoBehaviour
         {
             return;
         }
-        xuanzheguanqiaBT.GetComponent<Button>().onClick.AddListener(Click);
+        xuanzheguanqiaBT.onClick.AddListener(Click);
     }
 
 }

@@ -75,9 +75,9 @@ public class WuJinLevelUp : MonoBehaviour
                 Debug.Log("进入第十关");
                 speed = 130;
                 XuYaoShu = 8;
-                GameObject ItemObject = Instantiate(Centerballs[0]) as GameObject;
-                GameObject ItemObject1 = Instantiate(Centerballs[1]) as GameObject;
-                GameObject ItemObject2 = Instantiate(Centerballs[2]) as GameObject;
+                GameObject ItemObject = Instantiate(Centerballs[0]);
+                GameObject ItemObject1 = Instantiate(Centerballs[1]);
+                GameObject ItemObject2 = Instantiate(Centerballs[2]);
                 ItemObject.transform.parent = GameObject.Find("Circle").transform;
                 ItemObject1.transform.parent = GameObject.Find("Circle").transform;
                 ItemObject2.transform.parent = GameObject.Find("Circle").transform;
@@ -86,8 +86,8 @@ public class WuJinLevelUp : MonoBehaviour
                 for (int i = (16 - 8); i < 16; i++)
                 {
 
-                    feidaoEnemy[i] = Instantiate(FeidaoTips[i]) as GameObject;
-                    feidaobaishe[i] = Instantiate(FeidaoTipsBais[i]) as GameObject;
+                    feidaoEnemy[i] = Instantiate(FeidaoTips[i]);
+                    feidaobaishe[i] = Instantiate(FeidaoTipsBais[i]);
                 }
             }
             else
@@ -102,13 +102,13 @@ public class WuJinLevelUp : MonoBehaviour
                 for (int i = (16 - XuYaoShu); i < 16; i++)
                 {
 
-                    feidaoEnemy[i] = Instantiate(FeidaoTips[i]) as GameObject;
-                    feidaobaishe[i] = Instantiate(FeidaoTipsBais[i]) as GameObject;
+                    feidaoEnemy[i] = Instantiate(FeidaoTips[i]);
+                    feidaobaishe[i] = Instantiate(FeidaoTipsBais[i]);
                 }
                 //创建中间张少直角状态不同方向的毛胚刀的实例化
                 for (int i = 2; i <= daoshu; i++)
                 {
-                    GameObject ItemObject = Instantiate(Centerballs[Random.Range(1, Centerballs.Length)]) as GameObject;
+                    GameObject ItemObject = Instantiate(Centerballs[Random.Range(1, Centerballs.Length)]);
                     ItemObject.transform.parent = GameObject.Find("Circle").transform;
                 }
                 zhuangtai = Random.Range(1, 3);
@@ -125,9 +125,9 @@ public class WuJinLevelUp : MonoBehaviour
                 zhi = 10;
                 speed = 140;
                 XuYaoShu = 10;
-                GameObject ItemObject = Instantiate(Centerballs[0]) as GameObject;
-                GameObject ItemObject1 = Instantiate(Centerballs[1]) as GameObject;
-                GameObject ItemObject2 = Instantiate(Centerballs[2]) as GameObject;
+                GameObject ItemObject = Instantiate(Centerballs[0]);
+                GameObject ItemObject1 = Instantiate(Centerballs[1]);
+                GameObject ItemObject2 = Instantiate(Centerballs[2]);
                 ItemObject.transform.parent = GameObject.Find("Circle").transform;
                 ItemObject1.transform.parent = GameObject.Find("Circle").transform;
                 ItemObject2.transform.parent = GameObject.Find("Circle").transform;
@@ -136,8 +136,8 @@ public class WuJinLevelUp : MonoBehaviour
                 for (int i = (16 - 10); i < 16; i++)
                 {
 
-                    feidaoEnemy[i] = Instantiate(FeidaoTips[i]) as GameObject;
-                    feidaobaishe[i] = Instantiate(FeidaoTipsBais[i]) as GameObject;
+                    feidaoEnemy[i] = Instantiate(FeidaoTips[i]);
+                    feidaobaishe[i] = Instantiate(FeidaoTipsBais[i]);
                 }
             }
             else
@@ -147,15 +147,15 @@ public class WuJinLevelUp : MonoBehaviour
                 daoshu = Random.Range(2, 5);
                 for (int i = 2; i <= daoshu; i++)
                 {
-                    GameObject ItemObject = Instantiate(Centerballs[Random.Range(2, Centerballs.Length)]) as GameObject;
+                    GameObject ItemObject = Instantiate(Centerballs[Random.Range(2, Centerballs.Length)]);
                     ItemObject.transform.parent = GameObject.Find("Circle").transform;
                 }
                 zhuangtai = Random.Range(1, 3);
                 for (int i = (16 - XuYaoShu); i < 16; i++)
                 {
 
-                    feidaoEnemy[i] = Instantiate(FeidaoTips[i]) as GameObject;
-                    feidaobaishe[i] = Instantiate(FeidaoTipsBais[i]) as GameObject;
+                    feidaoEnemy[i] = Instantiate(FeidaoTips[i]);
+                    feidaobaishe[i] = Instantiate(FeidaoTipsBais[i]);
                 }
             }
 
@@ -167,10 +167,10 @@ public class WuJinLevelUp : MonoBehaviour
                 zhi = 10;
                 speed = 140;
                 XuYaoShu = 12;
-                GameObject ItemObject = Instantiate(Centerballs[0]) as GameObject;
-                GameObject ItemObject1 = Instantiate(Centerballs[1]) as GameObject;
-                GameObject ItemObject2 = Instantiate(Centerballs[2]) as GameObject;
-                GameObject ItemObject3 = Instantiate(Centerballs[3]) as GameObject;
+                GameObject ItemObject = Instantiate(Centerballs[0]);
+                GameObject ItemObject1 = Instantiate(Centerballs[1]);
+                GameObject ItemObject2 = Instantiate(Centerballs[2]);
+                GameObject ItemObject3 = Instantiate(Centerballs[3]);
                 ItemObject.transform.parent = GameObject.Find("Circle").transform;
                 ItemObject1.transform.parent = GameObject.Find("Circle").transform;
                 ItemObject2.transform.parent = GameObject.Find("Circle").transform;
@@ -180,8 +180,8 @@ public class WuJinLevelUp : MonoBehaviour
                 for (int i = (16 - 12); i < 16; i++)
                 {
 
-                    feidaoEnemy[i] = Instantiate(FeidaoTips[i]) as GameObject;
-                    feidaobaishe[i] = Instantiate(FeidaoTipsBais[i]) as GameObject;
+                    feidaoEnemy[i] = Instantiate(FeidaoTips[i]);
+                    feidaobaishe[i] = Instantiate(FeidaoTipsBais[i]);
                 }
             }
             else
@@ -192,15 +192,15 @@ public class WuJinLevelUp : MonoBehaviour
                 // Starting at 3 gives 1 to 3 extra knives for daoshu 3 to 5.
                 for (int i = 3; i <= daoshu; i++)
                 {
-                    GameObject ItemObject = Instantiate(Centerballs[Random.Range(3, Centerballs.Length)]) as GameObject;
+                    GameObject ItemObject = Instantiate(Centerballs[Random.Range(3, Centerballs.Length)]);
                     ItemObject.transform.parent = GameObject.Find("Circle").transform;
                 }
                 zhuangtai = Random.Range(1, 3);
                 for (int i = (16 - XuYaoShu); i < 16; i++)
                 {
 
-                    feidaoEnemy[i] = Instantiate(FeidaoTips[i]) as GameObject;
-                    feidaobaishe[i] = Instantiate(FeidaoTipsBais[i]) as GameObject;
+                    feidaoEnemy[i] = Instantiate(FeidaoTips[i]);
+                    feidaobaishe[i] = Instantiate(FeidaoTipsBais[i]);
                 }
             }
         }
@@ -211,11 +211,11 @@ public class WuJinLevelUp : MonoBehaviour
                 zhi = 10;
                 speed = 150;
                 XuYaoShu = 14;
-                GameObject ItemObject = Instantiate(Centerballs[0]) as GameObject;
-                GameObject ItemObject1 = Instantiate(Centerballs[1]) as GameObject;
-                GameObject ItemObject2 = Instantiate(Centerballs[2]) as GameObject;
-                GameObject ItemObject3 = Instantiate(Centerballs[3]) as GameObject;
-                GameObject ItemObject4 = Instantiate(Centerballs[4]) as GameObject;
+                GameObject ItemObject = Instantiate(Centerballs[0]);
+                GameObject ItemObject1 = Instantiate(Centerballs[1]);
+                GameObject ItemObject2 = Instantiate(Centerballs[2]);
+                GameObject ItemObject3 = Instantiate(Centerballs[3]);
+                GameObject ItemObject4 = Instantiate(Centerballs[4]);
                 ItemObject.transform.parent = GameObject.Find("Circle").transform;
                 ItemObject1.transform.parent = GameObject.Find("Circle").transform;
                 ItemObject2.transform.parent = GameObject.Find("Circle").transform;
@@ -225,8 +225,8 @@ public class WuJinLevelUp : MonoBehaviour
                 for (int i = (16 - 14); i < 16; i++)
                 {
 
-                    feidaoEnemy[i] = Instantiate(FeidaoTips[i]) as GameObject;
-                    feidaobaishe[i] = Instantiate(FeidaoTipsBais[i]) as GameObject;
+                    feidaoEnemy[i] = Instantiate(FeidaoTips[i]);
+                    feidaobaishe[i] = Instantiate(FeidaoTipsBais[i]);
                 }
             }
             else
@@ -236,15 +236,15 @@ public class WuJinLevelUp : MonoBehaviour
                 daoshu = Random.Range(3, 6);
                 for (int i = 3; i <= daoshu; i++)
                 {
-                    GameObject ItemObject = Instantiate(Centerballs[Random.Range(3, Centerballs.Length)]) as GameObject;
+                    GameObject ItemObject = Instantiate(Centerballs[Random.Range(3, Centerballs.Length)]);
                     ItemObject.transform.parent = GameObject.Find("Circle").transform;
                 }
                 zhuangtai = Random.Range(1, 3);
                 for (int i = (16 - XuYaoShu); i < 16; i++)
                 {
 
-                    feidaoEnemy[i] = Instantiate(FeidaoTips[i]) as GameObject;
-                    feidaobaishe[i] = Instantiate(FeidaoTipsBais[i]) as GameObject;
+                    feidaoEnemy[i] = Instantiate(FeidaoTips[i]);
+                    feidaobaishe[i] = Instantiate(FeidaoTipsBais[i]);
                 }
             }
         }

@@ -11,7 +11,7 @@ public class guanbigoumai : MonoBehaviour
 
     void Start()
     {
-        CloseBT.GetComponent<Button>().onClick.AddListener(Click);
+        CloseBT.onClick.AddListener(Click);
     }
 
     public void Click()

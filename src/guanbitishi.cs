@@ -11,7 +11,7 @@ public class guanbitishi : MonoBehaviour
 
     void Start()
     {
-        CloseTSBT.GetComponent<Button>().onClick.AddListener(Click);
+        CloseTSBT.onClick.AddListener(Click);
     }
 
     public void Click()

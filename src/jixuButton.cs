@@ -9,7 +9,7 @@ public class jixuButton : MonoBehaviour
 
     void Start()
     {
-        jixuBT.GetComponent<Button>().onClick.AddListener(Click);
+        jixuBT.onClick.AddListener(Click);
     }
 
     public void Click()

@@ -51,7 +51,7 @@ public class loadlevel : MonoBehaviour
             // Copied into a fresh variable inside the loop, so each listener keeps its own level
             // number.
             int Level = i + 1;
-            buttonObj[i].GetComponent<Button>().onClick.AddListener(delegate ()//为每个按钮添加点击事件
+            buttonObj[i].onClick.AddListener(delegate ()//为每个按钮添加点击事件
             {
                 PlayerPrefs.SetInt("DENGJI", Level);
                 SceneManager.LoadScene(2);

@@ -36,6 +36,6 @@ public class shengyinClose : MonoBehaviour
     {
         // The listener is added in code, so also wiring Click in the Inspector would toggle twice
         // per press.
-        CloseMusicBT.GetComponent<Button>().onClick.AddListener(Click);
+        CloseMusicBT.onClick.AddListener(Click);
     }
 }

@@ -63,8 +63,8 @@ public class wujinGameManger : MonoBehaviour
         startPoint = GameObject.Find("StartPoint").transform;
         spawnPoint = GameObject.Find("SpawnPoint").transform;
         mainCamera = Camera.main;
-        chongxinbutton.GetComponent<Button>().onClick.AddListener(Chongxin);
-        huichengButton.GetComponent<Button>().onClick.AddListener(HuiCheng);
+        chongxinbutton.onClick.AddListener(Chongxin);
+        huichengButton.onClick.AddListener(HuiCheng);
         // Only the second line reads the stored value; this call returns a value that is thrown
         // away.
         PlayerPrefs.GetInt("jizhongapple", jizhongapple);
