@@ -91,8 +91,6 @@ public class GameManager : MonoBehaviour
         chongxinbutton.onClick.AddListener(Chongxin);
 
 
-        // Return value discarded; the next line does the real read.
-        PlayerPrefs.GetInt("jizhongapple");
         jizhongapple = PlayerPrefs.GetInt("jizhongapple");
         jizhongappleText = GameObject.Find("jinbishu").GetComponent<Text>();
         jizhongappleText.text = jizhongapple.ToString();

@@ -9,16 +9,6 @@ public class PinHead : MonoBehaviour {
 
     void Start() {
 
-        if (SceneManager.GetActiveScene().buildIndex == 2)
-        {
-            GameManager xiaoguaiwu = GameObject.Find("GameManager").GetComponent<GameManager>();
-        }
-
-        if (SceneManager.GetActiveScene().buildIndex == 3)
-        {
-            wujinGameManger time = GameObject.Find("GameManager").GetComponent<wujinGameManger>();
-        }
-
         // Found by name once, so an object named "Music" must exist when this pin starts, or every
         // later hit throws on Music1.
         Music1 = GameObject.Find("Music");

@@ -43,8 +43,6 @@ public class loadlevel : MonoBehaviour
     {             //GetComponentsInChildren<Button>() 查询全部子对象符合组件类型的
         // Needs at least MAX_LEVEL_COUNT buttons under Content, in level order.
         buttonObj = GameObject.Find("Content").GetComponentsInChildren<Button>();
-        //查找对象本身的按钮控件
-        Button[] buttons = GameObject.Find("Content").transform.GetComponents<Button>();
 
         for (int i = 0; i < MAX_LEVEL_COUNT; i++)//遍历500个关卡
         {

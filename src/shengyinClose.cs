@@ -13,11 +13,9 @@ public class shengyinClose : MonoBehaviour
     /// </summary>
     public void Click()
     {
-        Sprite spr = new Sprite();//创建精灵
         // Loads from a Resources folder; the result is null if no sprite has this name.
-        spr = Resources.Load("music", typeof(Sprite)) as Sprite;//读取资源配置
-        Sprite spr1 = new Sprite();
-        spr1 = Resources.Load("music-close", typeof(Sprite)) as Sprite;
+        Sprite spr = Resources.Load("music", typeof(Sprite)) as Sprite;//读取资源配置
+        Sprite spr1 = Resources.Load("music-close", typeof(Sprite)) as Sprite;
         if (KaiQi)//开启的时候
         {
             CloseMusicBT.GetComponent<Image>().sprite = spr1;

@@ -65,16 +65,12 @@ public class wujinGameManger : MonoBehaviour
         mainCamera = Camera.main;
         chongxinbutton.onClick.AddListener(Chongxin);
         huichengButton.onClick.AddListener(HuiCheng);
-        // Only the second line reads the stored value; this call returns a value that is thrown
-        // away.
-        PlayerPrefs.GetInt("jizhongapple", jizhongapple);
         jizhongapple = PlayerPrefs.GetInt("jizhongapple");
         jizhongappleText = GameObject.Find("jinbishu").GetComponent<Text>();
         jizhongappleText.text = jizhongapple.ToString();
         MaxScore = PlayerPrefs.GetInt("MaxScore");
         Debug.Log("最高分" + MaxScore);
         MaxScoreText.text = MaxScore.ToString();
-        PlayerPrefs.GetInt("feidaojilu", PlayerPrefs.GetInt("feidaojilu"));
         j = PlayerPrefs.GetInt("feidaojilu");
         // Defaults are written after the reads above, so a first run reads 0 from missing keys
         // before they exist.
@@ -334,11 +330,9 @@ public class wujinGameManger : MonoBehaviour
         }
         yield return new WaitForSeconds(0.2f);
         shibaijiesuan.SetActive(true);
-        PlayerPrefs.GetInt("PingGuoShu", pingguoshu);
         pingguoshu = PlayerPrefs.GetInt("PingGuoShu");
         wujinshibaihuodeshuText = GameObject.Find("wujinpingguoshu").GetComponent<Text>();
         wujinshibaihuodeshuText.text = pingguoshu.ToString();
-        PlayerPrefs.GetInt("FeiDaoShu", feidaoshu);
         feidaoshu = PlayerPrefs.GetInt("FeiDaoShu");
         feidaoshuText = GameObject.Find("shechufeidaoshu").GetComponent<Text>();
         feidaoshuText.text = feidaoshu.ToString();
