@@ -57,8 +57,8 @@ public class GameManager : MonoBehaviour
     //判断是否结束了游戏
     public bool NSwitch = true;
 
-    //计数器
-    int j;
+    //读取的飞刀记录
+    int feidaojilu;
 
     /// <summary>
     /// Index into LevelUp.feidaoEnemy; 16 means no throw yet, so the first throw rebases it to 16 -
@@ -79,8 +79,8 @@ public class GameManager : MonoBehaviour
 
     private void Start()
     {
-        // Read before Start writes the defaults, so on a first run j is 0 rather than 1.
-        j = PlayerPrefs.GetInt("feidaojilu");
+        // Read before Start writes the defaults, so on a first run feidaojilu is 0 rather than 1.
+        feidaojilu = PlayerPrefs.GetInt("feidaojilu");
 
         for (int i = 0; i < 2; i++)
         {

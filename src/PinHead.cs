@@ -27,13 +27,13 @@ public class PinHead : MonoBehaviour {
             // named "GameManager".
             if (SceneManager.GetActiveScene().buildIndex == 2)
             {
-                GameManager xiaoguaiwu = GameObject.Find("GameManager").GetComponent<GameManager>();
-                xiaoguaiwu.GameOver();
+                GameManager gameManager = GameObject.Find("GameManager").GetComponent<GameManager>();
+                gameManager.GameOver();
             }
             if (SceneManager.GetActiveScene().buildIndex == 3)
             {
-                wujinGameManger time = GameObject.Find("GameManager").GetComponent<wujinGameManger>();
-                time.GameOver();
+                wujinGameManger wujinGameManager = GameObject.Find("GameManager").GetComponent<wujinGameManger>();
+                wujinGameManager.GameOver();
             }
         }
 
@@ -48,16 +48,16 @@ public class PinHead : MonoBehaviour {
             Destroy(pengzhuangApple);
             if (SceneManager.GetActiveScene().buildIndex == 2)
             {
-                GameManager xiaoguaiwu = GameObject.Find("GameManager").GetComponent<GameManager>();
-                xiaoguaiwu.AddScore();
-                xiaoguaiwu.HuodeApple();
-                xiaoguaiwu.ShibaiHuodeApple();
+                GameManager gameManager = GameObject.Find("GameManager").GetComponent<GameManager>();
+                gameManager.AddScore();
+                gameManager.HuodeApple();
+                gameManager.ShibaiHuodeApple();
             }
             if (SceneManager.GetActiveScene().buildIndex == 3)
             {
-                wujinGameManger time = GameObject.Find("GameManager").GetComponent<wujinGameManger>();
-                time.AddScore();
-                time.PingGuoshuAdd();
+                wujinGameManger wujinGameManager = GameObject.Find("GameManager").GetComponent<wujinGameManger>();
+                wujinGameManager.AddScore();
+                wujinGameManager.PingGuoshuAdd();
             }
         }
 

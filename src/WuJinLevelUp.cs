@@ -56,8 +56,8 @@ public class WuJinLevelUp : MonoBehaviour
         // Between 0 and 3 apples; CenterApples must hold at least 3 entries.
         for (int i = 0; i < values; i++)
         {
-            var gameObject =Instantiate(CenterApples[i]);
-            gameObject.transform.parent = GameObject.Find("Circle").transform;
+            var CenterApple =Instantiate(CenterApples[i]);
+            CenterApple.transform.parent = GameObject.Find("Circle").transform;
         }
         //根据记忆恢复关卡数
         Level = PlayerPrefs.GetInt("WuJinDENGJI", 1);

@@ -14,17 +14,17 @@ public class shengyinClose : MonoBehaviour
     public void Click()
     {
         // Loads from a Resources folder; the result is null if no sprite has this name.
-        Sprite spr = Resources.Load("music", typeof(Sprite)) as Sprite;//读取资源配置
-        Sprite spr1 = Resources.Load("music-close", typeof(Sprite)) as Sprite;
+        Sprite musicSprite = Resources.Load("music", typeof(Sprite)) as Sprite;//读取资源配置
+        Sprite musicCloseSprite = Resources.Load("music-close", typeof(Sprite)) as Sprite;
         if (KaiQi)//开启的时候
         {
-            CloseMusicBT.GetComponent<Image>().sprite = spr1;
+            CloseMusicBT.GetComponent<Image>().sprite = musicCloseSprite;
             MusicSource.enabled = false;
             KaiQi = false;
         }
         else
         {
-            CloseMusicBT.GetComponent<Image>().sprite = spr;
+            CloseMusicBT.GetComponent<Image>().sprite = musicSprite;
             MusicSource.enabled = true;
             KaiQi = true;
         }

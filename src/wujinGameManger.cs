@@ -38,7 +38,7 @@ public class wujinGameManger : MonoBehaviour
     public Button chongxinbutton;
     public Button huichengButton;
     public GameObject shibaijiesuan;
-    private int j;
+    private int feidaojilu;
     //积众苹果
     private int jizhongapple;
     public Text jizhongappleText;
@@ -71,7 +71,7 @@ public class wujinGameManger : MonoBehaviour
         MaxScore = PlayerPrefs.GetInt("MaxScore");
         Debug.Log("最高分" + MaxScore);
         MaxScoreText.text = MaxScore.ToString();
-        j = PlayerPrefs.GetInt("feidaojilu");
+        feidaojilu = PlayerPrefs.GetInt("feidaojilu");
         // Defaults are written after the reads above, so a first run reads 0 from missing keys
         // before they exist.
         if (!PlayerPrefs.HasKey("jizhongapple"))
