@@ -404,7 +404,7 @@ public class LevelUp : MonoBehaviour
     /// </summary>
     public void OnWin()
     {
-        if (Level == 500)//到断关卡设计》当前的500等于最终的
+        if (Level == loadlevel.MAX_LEVEL_COUNT)//到断关卡设计》当前的500等于最终的
         {
             PlayerPrefs.SetInt("xuyaoshu", Random.Range(5, 8));
             PlayerPrefs.SetFloat("sudu", Random.Range(100, 141));
