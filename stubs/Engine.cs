@@ -118,7 +118,7 @@ namespace UnityEngine
 
         static void Load(int buildIndex)
         {
-            foreach (var obj in objects.ToList())
+            foreach (var obj in objects.Where(o => o.transform.parent == null).ToList())
             {
                 Remove(obj);
             }
